@@ -180,7 +180,7 @@ public class PlayerRotation : MonoBehaviour
         }
         if (!SPlayerProperties.GunMachine.GetComponent<Animation>().isPlaying && SelWeapon == WEAPON_GUN)
         {
-            float y = character.transform.position.y;
+            float y = cameraVec.y;
             Vector3 temp283_1 = character.transform.position;
             float temp283_2;
             temp283_1.y = temp283_2 = y;
