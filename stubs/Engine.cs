@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -221,14 +222,7 @@ namespace UnityEngine
         public static void RunFrame()
         {
             GUI.drawn.Clear();
-            List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-            foreach (GameObject o in scene.ToArray())
-            {
-                if (o.activeSelf)
-                {
-                    behaviours.AddRange(o.components.FindAll(c => c is MonoBehaviour b && b.enabled).ConvertAll(c => (MonoBehaviour)c));
-                }
-            }
+            List<MonoBehaviour> behaviours = scene.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
             foreach (MonoBehaviour b in behaviours)
             {
                 if (started.Add(b))
