@@ -121,6 +121,7 @@ public class PlayerRotation : MonoBehaviour
         guiSkin.customStyles[1].fontSize = ((int)(SH * 0.055f));
         guiSkin.customStyles[2].fontSize = ((int)(SW * 0.05f));
         isPause = false;
+        isSnipper = false;
         AdsManager.HideBannerBC();
     }
     public virtual void loadResources()
@@ -511,11 +512,12 @@ public class PlayerRotation : MonoBehaviour
 	        if (rlGunBurst <= 0)
 	        {
 	            // The rocket model on the launcher is hidden for one second to show the reload,
-	            // then shown again. The check below keeps it hidden for good when no rockets are
-	            // left.
+	            // then shown again, and the launch particle shows for that second. The check below
+	            // keeps the model hidden for good when no rockets are left.
 	            rlRocket.gameObject.SetActive(false);
 	            ReloadWeapon();
 	            yield return new WaitForSeconds((float)1);
+	            prefebRLPartical.gameObject.SetActive(false);
 	            rlRocket.gameObject.SetActive(true);
 	        }
 	        if (counterRL == 0)
@@ -551,7 +553,6 @@ public class PlayerRotation : MonoBehaviour
 	    }
 	    if (SelWeapon == WEAPON_RL)
 	    {
-	        prefebRLPartical.gameObject.SetActive(false);
 	        rlGunBurst = 1;
 	    }
 	}
@@ -561,6 +562,10 @@ public class PlayerRotation : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator checkHit()
 	{
+	    // The rocket branches wait before they act, and another shot may fire meanwhile, so each
+	    // shot keeps its own hit and rocket.
+	    RaycastHit hit;
+	    GameObject prefebRL = this.prefebRL;
 	    Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, (float)0));
 	    if (!Physics.Raycast(ray, out hit))
 	    {
@@ -657,9 +662,8 @@ public class PlayerRotation : MonoBehaviour
 	                explosion = (GameObject)Instantiate(prefabExplosion, hit.point, transform.rotation);
 	                Destroy(explosion, (float)2);
 	                Destroy(prefebRL, (float)1);
-	                // Whatever part was hit, the helicopter found by name is destroyed. If several
-	                // exist, Find picks one of them.
-	                GameObject heli = GameObject.Find("Apache(Clone)");
+	                // Whatever part was hit, the whole helicopter it belongs to is destroyed.
+	                GameObject heli = hit.collider.transform.root.gameObject;
 	                Destroy(heli);
 	            }
 	            else
@@ -699,9 +703,7 @@ public class PlayerRotation : MonoBehaviour
 	        isRL = true;
 	        SPlayerProperties.RL.SetActive(true);
 	    }
-	    // During a machine gun reload neither gun is shown, so switching then leaves the player
-	    // with no visible weapon until another switch.
-	    if (SelWeapon == WEAPON_GUN && !(Time.time <= timeReload))
+	    if (SelWeapon == WEAPON_GUN)
 	    {
 	        // The choice is saved to PlayerPrefs under SelectedGun, 2 for the machine gun and 1
 	        // for the pistol.
@@ -709,7 +711,7 @@ public class PlayerRotation : MonoBehaviour
 	        PlayerPrefs.Save();
 	        SPlayerProperties.GunMachine.SetActive(true);
 	    }
-	    if (SelWeapon == WEAPON_TT && !(Time.time <= timeReload))
+	    if (SelWeapon == WEAPON_TT)
 	    {
 	        PlayerPrefs.SetInt("SelectedGun", 1);
 	        PlayerPrefs.Save();

@@ -172,6 +172,9 @@ namespace UnityEngine
         public Vector3 position;
         public Quaternion rotation = Quaternion.identity;
 
+        /// <summary>The stand-in's scene is flat: each object is its own root.</summary>
+        public Transform root => this;
+
         public Vector3 TransformDirection(Vector3 direction)
         {
             return rotation * direction;

@@ -197,13 +197,13 @@ public class JobTests
             Assert.False(target, tag);
             Assert.NotNull(GameObject.Find("Explosion(Clone)"));
         }
-        Scene.Aim("Container");
+        GameObject container = Scene.Aim("Container");
         Frames(45);
         Fire();
         Frames(15);
         Assert.Null(GameObject.Find("Explosion(Clone)"));
         Frames(10);
-        Assert.Equal(player.hit.point.z + 10, GameObject.Find("Explosion(Clone)").transform.position.z);
+        Assert.Equal(container.transform.position.z - 1 + 10, GameObject.Find("Explosion(Clone)").transform.position.z);
         foreach (string tag in new[] { "Tower", "Untagged", "Terrain" })
         {
             Scene.Aim(tag);
@@ -213,6 +213,15 @@ public class JobTests
             Frames(15);
             Assert.True(Said("created Explosion(Clone)"), tag);
         }
+        Time.time = (int)Time.time + 1.7f;
+        GameObject enemy = Scene.Aim("Enemy1");
+        Fire();
+        GameObject rocket = PlayerLoop.scene.Last(o => o.name == "Rocket(Clone)");
+        GameObject other = Scene.Aim("Container");
+        Frames(6);
+        Fire();
+        Frames(25);
+        Assert.True(!enemy && other && !rocket);
     }
 
     [Fact]
@@ -321,12 +330,14 @@ public class JobTests
     }
 
     [Fact]
-    public void SwitchingDuringAMachineGunReloadShowsNoGun()
+    public void SwitchingDuringAMachineGunReloadShowsTheChosenGun()
     {
         player.timeReload = (int)Time.time + 4;
         Click(100, 380);
         PlayerProperties guns = player.SPlayerProperties;
-        Assert.False(guns.GunTT.activeSelf || guns.GunMachine.activeSelf || guns.RL.activeSelf);
+        Assert.Equal((true, false, false), (guns.GunTT.activeSelf, guns.GunMachine.activeSelf, guns.RL.activeSelf));
+        Click(100, 260);
+        Assert.Equal((false, true, false), (guns.GunTT.activeSelf, guns.GunMachine.activeSelf, guns.RL.activeSelf));
     }
 
     [Fact]
