@@ -181,12 +181,9 @@ public class PlayerRotation : MonoBehaviour
         }
         if (!SPlayerProperties.GunMachine.GetComponent<Animation>().isPlaying && SelWeapon == WEAPON_GUN)
         {
-            float y = cameraVec.y;
-            Vector3 temp283_1 = character.transform.position;
-            float temp283_2;
-            temp283_1.y = temp283_2 = y;
-            Vector3 temp284_1;
-            character.transform.position = temp284_1 = temp283_1;
+            Vector3 position = character.transform.position;
+            position.y = cameraVec.y;
+            character.transform.position = position;
         }
         if (SPlayerProperties.playerHealth <= 0)
         {
@@ -438,13 +435,9 @@ public class PlayerRotation : MonoBehaviour
 	        {
 	            playerGunBurst--;
 	            StartCoroutine(			checkHit());
-	            float y = transform.position.y + 0.05f;
-	            Vector3 temp314_1 = character.transform.position;
-	            float temp314_2;
-	            temp314_1.y = temp314_2 = y;
-	            Vector3 temp316_2;
-	            Vector3 temp317_1;
-	            character.transform.position = temp317_1 = temp314_1;
+	            Vector3 position = character.transform.position;
+	            position.y = transform.position.y + 0.05f;
+	            character.transform.position = position;
 	        }
 	        // An empty magazine reloads automatically only if the reserve is above zero and no
 	        // reload is already running. Otherwise the gun stays empty and the empty sound plays.
@@ -469,13 +462,9 @@ public class PlayerRotation : MonoBehaviour
 	                AudioSource.PlayClipAtPoint(TTFireSound, transform.position);
 	            }
 	            StartCoroutine(			checkHit());
-	            float y = transform.position.y + 0.5f;
-	            Vector3 temp323_1 = character.transform.position;
-	            float temp323_2;
-	            temp323_1.y = temp323_2 = y;
-	            Vector3 temp325_2;
-	            Vector3 temp326_1;
-	            character.transform.position = temp326_1 = temp323_1;
+	            Vector3 position = character.transform.position;
+	            position.y = transform.position.y + 0.5f;
+	            character.transform.position = position;
 	            DplayerGunBurst--;
 	        }
 	        // The pistol reloads as soon as the eighth shot is fired, with no reserve count, so
@@ -501,12 +490,9 @@ public class PlayerRotation : MonoBehaviour
 	            {
 	                AudioSource.PlayClipAtPoint(RLFireSound, transform.position);
 	            }
-	            float y = transform.position.y + 0.05f;
-	            Vector3 temp333_1 = character.transform.position;
-	            float temp333_2;
-	            temp333_1.y = temp333_2 = y;
-	            Vector3 temp335_1;
-	            character.transform.position = temp335_1 = temp333_1;
+	            Vector3 position = character.transform.position;
+	            position.y = transform.position.y + 0.05f;
+	            character.transform.position = position;
 	            rlGunBurst--;
 	        }
 	        if (rlGunBurst <= 0)
