@@ -221,13 +221,13 @@ public class PlayerRotation : MonoBehaviour
         {
             // Helicopter sound is turned back on only while unpaused and sound is enabled. The
             // pause menu below turns it off.
-            if (GameObject.Find("Apache(Clone)") && !((AudioSource)((AudioSource)GameObject.Find("Apache(Clone)").GetComponent(typeof(AudioSource)))).enabled && PlayerPrefs.GetString("SoundOn") == "True")
+            if (GameObject.Find("Apache(Clone)") && !GameObject.Find("Apache(Clone)").GetComponent<AudioSource>().enabled && PlayerPrefs.GetString("SoundOn") == "True")
             {
-                ((AudioSource)((AudioSource)GameObject.Find("Apache(Clone)").GetComponent(typeof(AudioSource)))).enabled = true;
+                GameObject.Find("Apache(Clone)").GetComponent<AudioSource>().enabled = true;
             }
             if (PlayerPrefs.GetString("SoundOn") == "False" && GameObject.Find("Apache(Clone)"))
             {
-                ((AudioSource)((AudioSource)GameObject.Find("Apache(Clone)").GetComponent(typeof(AudioSource)))).enabled = false;
+                GameObject.Find("Apache(Clone)").GetComponent<AudioSource>().enabled = false;
             }
             if (isSnipper)
             {
@@ -387,7 +387,7 @@ public class PlayerRotation : MonoBehaviour
         {
             if (GameObject.Find("Apache(Clone)"))
             {
-                ((AudioSource)((AudioSource)GameObject.Find("Apache(Clone)").GetComponent(typeof(AudioSource)))).enabled = false;
+                GameObject.Find("Apache(Clone)").GetComponent<AudioSource>().enabled = false;
             }
             // The slider style is sized to match the health bar.
             guiSkin.horizontalSlider.fixedWidth = ((float)btnHealthWidth);
@@ -563,9 +563,9 @@ public class PlayerRotation : MonoBehaviour
 	        {
 	            GameObject fireEffect = (GameObject)Instantiate(prefebFireEffect, hit.point, transform.rotation);
 	            Destroy(fireEffect, 0.25f);
-	            ((EnemyBulletRotate)((EnemyBulletRotate)hit.collider.gameObject.GetComponent(typeof(EnemyBulletRotate)))).health = ((EnemyBulletRotate)((EnemyBulletRotate)hit.collider.gameObject.GetComponent(typeof(EnemyBulletRotate)))).health - 1;
+	            hit.collider.gameObject.GetComponent<EnemyBulletRotate>().health--;
 	            hit.collider.gameObject.GetComponent<Animation>().Play("StandingGetHit");
-	            if (((EnemyBulletRotate)((EnemyBulletRotate)hit.collider.gameObject.GetComponent(typeof(EnemyBulletRotate)))).health <= 0)
+	            if (hit.collider.gameObject.GetComponent<EnemyBulletRotate>().health <= 0)
 	            {
 	                // The upper bound is exclusive, so this picks 0 or 1 with equal odds to choose
 	                // one of two death animations.

@@ -57,11 +57,6 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
         internal virtual Component CloneTo(GameObject owner)
         {
             Component copy = (Component)MemberwiseClone();
