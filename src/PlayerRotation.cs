@@ -233,12 +233,12 @@ public class PlayerRotation : MonoBehaviour
             {
                 // Ten degrees is the scoped zoom and 40 is the normal view. This is set on every
                 // GUI pass, so the zoom follows isSnipper at once.
-                GetComponent<Camera>().fieldOfView = ((float)10);
-                GUI.DrawTexture(new Rect((float)0, (float)0, SW, SH), snipper, ScaleMode.StretchToFill);
+                GetComponent<Camera>().fieldOfView = 10;
+                GUI.DrawTexture(new Rect(0, 0, SW, SH), snipper, ScaleMode.StretchToFill);
             }
             else
             {
-                GetComponent<Camera>().fieldOfView = ((float)40);
+                GetComponent<Camera>().fieldOfView = 40;
             }
             if (GUI.Button(new Rect(SW - SH * 0.146f, SH * 0.401f, SH * 0.128f, SH * 0.128f), string.Empty, texSnipper))
             {
@@ -355,18 +355,18 @@ public class PlayerRotation : MonoBehaviour
             GUI.Label(new Rect(SH * 0.205f, SH * 0.535f, SH * 0.25f, SH * 0.25f), "...", guiSkin.customStyles[1]);
         }
         float width;
-        if (SPlayerProperties.playerHealth == ((int)5000))
+        if (SPlayerProperties.playerHealth == 5000)
         {
             // A health of exactly 5000 is treated apart: the bar keeps the last stored
             // currentHealth on a 100 scale instead of reading playerHealth.
-            width = currentHealth / ((float)100) * btnHealthWidth / 1.18f;
+            width = currentHealth / 100 * btnHealthWidth / 1.18f;
         }
         else
         {
             currentHealth = ((float)SPlayerProperties.playerHealth);
             // Full health is 3000. With SH = 1000, btnHealthWidth is 332, so 3000 health gives 332
             // / 1.18 ≈ 281 px and 1500 gives about 141 px.
-            width = currentHealth / ((float)3000) * btnHealthWidth / 1.18f;
+            width = currentHealth / 3000 * btnHealthWidth / 1.18f;
         }
         GUI.DrawTexture(new Rect(SH * 0.059f, btnHealthY + btnHealthY * 1.8f, width, btnHealthHeight - btnHealthHeight * 1.6f), clockFG);
         GUI.DrawTexture(new Rect(((float)btnHealthX), ((float)btnHealthY), ((float)btnHealthWidth), ((float)btnHealthHeight)), clockBG);
@@ -480,7 +480,7 @@ public class PlayerRotation : MonoBehaviour
 	        counterRL--;
 	        prefebRLPartical.gameObject.SetActive(true);
 	        prefebRL = (GameObject)Instantiate(rlRocket, rlRocket.transform.position, rlRocket.transform.rotation);
-	        prefebRL.GetComponent<Rigidbody>().AddForce(transform.TransformDirection(new Vector3((float)0, (float)0, (float)5000)));
+	        prefebRL.GetComponent<Rigidbody>().AddForce(transform.TransformDirection(new Vector3(0, 0, 5000)));
 	        // rlGunBurst is reset to 1 by each reload, so every rocket is followed by the reload
 	        // below.
 	        if (rlGunBurst > 0)
@@ -502,7 +502,7 @@ public class PlayerRotation : MonoBehaviour
 	            // keeps the model hidden for good when no rockets are left.
 	            rlRocket.gameObject.SetActive(false);
 	            ReloadWeapon();
-	            yield return new WaitForSeconds((float)1);
+	            yield return new WaitForSeconds(1);
 	            prefebRLPartical.gameObject.SetActive(false);
 	            rlRocket.gameObject.SetActive(true);
 	        }
@@ -552,7 +552,7 @@ public class PlayerRotation : MonoBehaviour
 	    // shot keeps its own hit and rocket.
 	    RaycastHit hit;
 	    GameObject prefebRL = this.prefebRL;
-	    Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, (float)0));
+	    Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
 	    if (!Physics.Raycast(ray, out hit))
 	    {
 	        yield break;
@@ -572,7 +572,7 @@ public class PlayerRotation : MonoBehaviour
 	                int randomAnim = UnityEngine.Random.Range(0, 2);
 	                if (randomAnim == 1)
 	                {
-	                    hit.collider.gameObject.GetComponent<Animation>()["Dayingonbelt"].speed = ((float)2);
+	                    hit.collider.gameObject.GetComponent<Animation>()["Dayingonbelt"].speed = 2;
 	                    // The death clip is put on a higher layer so it plays over the hit
 	                    // animation started just above.
 	                    hit.collider.gameObject.GetComponent<Animation>()["Dayingonbelt"].layer = 2;
@@ -583,7 +583,7 @@ public class PlayerRotation : MonoBehaviour
 	                {
 	                    hit.collider.gameObject.GetComponent<Animation>()["Dayingonback"].layer = 3;
 	                    hit.collider.gameObject.GetComponent<Animation>().Play("Dayingonback");
-	                    Destroy(hit.collider.gameObject, (float)1);
+	                    Destroy(hit.collider.gameObject, 1);
 	                }
 	                enemyPower = 2;
 	            }
@@ -606,7 +606,7 @@ public class PlayerRotation : MonoBehaviour
 	                    hit.collider.gameObject.SetActive(false);
 	                    // Shooting a health pickup restores full health of 3000 and hides the
 	                    // pickup.
-	                    SPlayerProperties.playerHealth = ((int)3000);
+	                    SPlayerProperties.playerHealth = 3000;
 	                }
 	                else
 	                {
@@ -636,8 +636,8 @@ public class PlayerRotation : MonoBehaviour
 	            // hit was already decided by the ray at launch time.
 	            yield return new WaitForSeconds(0.5f);
 	            explosion = (GameObject)Instantiate(prefabExplosion, hit.point, transform.rotation);
-	            Destroy(explosion, (float)2);
-	            Destroy(prefebRL, (float)1);
+	            Destroy(explosion, 2);
+	            Destroy(prefebRL, 1);
 	            Destroy(hit.collider.gameObject);
 	        }
 	        else
@@ -646,8 +646,8 @@ public class PlayerRotation : MonoBehaviour
 	            {
 	                yield return new WaitForSeconds(0.5f);
 	                explosion = (GameObject)Instantiate(prefabExplosion, hit.point, transform.rotation);
-	                Destroy(explosion, (float)2);
-	                Destroy(prefebRL, (float)1);
+	                Destroy(explosion, 2);
+	                Destroy(prefebRL, 1);
 	                // Whatever part was hit, the whole helicopter it belongs to is destroyed.
 	                GameObject heli = hit.collider.transform.root.gameObject;
 	                Destroy(heli);
@@ -656,12 +656,12 @@ public class PlayerRotation : MonoBehaviour
 	            {
 	                if (hit.collider.tag == "Container")
 	                {
-	                    yield return new WaitForSeconds((float)1);
+	                    yield return new WaitForSeconds(1);
 	                    // The explosion for a container is moved 10 units along world z from the
 	                    // hit point.
-	                    explosion = (GameObject)Instantiate(prefabExplosion, hit.point + new Vector3((float)0, (float)0, (float)10), transform.rotation);
-	                    Destroy(explosion, (float)2);
-	                    Destroy(prefebRL, (float)1);
+	                    explosion = (GameObject)Instantiate(prefabExplosion, hit.point + new Vector3(0, 0, 10), transform.rotation);
+	                    Destroy(explosion, 2);
+	                    Destroy(prefebRL, 1);
 	                }
 	                else
 	                {
@@ -669,8 +669,8 @@ public class PlayerRotation : MonoBehaviour
 	                    {
 	                        yield return new WaitForSeconds(0.5f);
 	                        explosion = (GameObject)Instantiate(prefabExplosion, hit.point, transform.rotation);
-	                        Destroy(explosion, (float)2);
-	                        Destroy(prefebRL, (float)1);
+	                        Destroy(explosion, 2);
+	                        Destroy(prefebRL, 1);
 	                    }
 	                }
 	            }
@@ -712,7 +712,7 @@ public class PlayerRotation : MonoBehaviour
     {
         Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
         Handheld.StartActivityIndicator();
-        yield return new WaitForSeconds((float)0);
+        yield return new WaitForSeconds(0);
     }
     public virtual void Main()
     {
