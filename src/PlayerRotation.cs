@@ -12,7 +12,7 @@ public class PlayerRotation : MonoBehaviour
     public GameObject prefebRLPartical;
     public GameObject gunFireFlamePos;
     public GameObject gunFireFlame;
-    private GameObject prefebRL;
+    private GameObject firedRocket;
     public GameObject prefabExplosion;
     public GameObject enemyRegdollPrefab;
     public GameObject enemyFirePos;
@@ -274,8 +274,8 @@ public class PlayerRotation : MonoBehaviour
                         // finish before the next shot, which sets the fire rate.
                         if (!(Time.time <= timeReload) && countReload >= 0 && playerGunBurst > 0 && !SPlayerProperties.GunMachine.GetComponent<Animation>().isPlaying)
                         {
-                            GameObject k = ((GameObject)Instantiate(gunFireFlame, gunFireFlamePos.transform.position, gunFireFlamePos.transform.rotation));
-                            Destroy(k, 0.1f);
+                            GameObject fireFlame = (GameObject)Instantiate(gunFireFlame, gunFireFlamePos.transform.position, gunFireFlamePos.transform.rotation);
+                            Destroy(fireFlame, 0.1f);
                             StartCoroutine(CameraJerk());
                         }
                         // The empty sound reuses DFireTime as a one-second throttle, so holding
@@ -479,8 +479,8 @@ public class PlayerRotation : MonoBehaviour
 	        // The rocket count drops before any check, so every launch uses one rocket.
 	        counterRL--;
 	        prefebRLPartical.gameObject.SetActive(true);
-	        prefebRL = (GameObject)Instantiate(rlRocket, rlRocket.transform.position, rlRocket.transform.rotation);
-	        prefebRL.GetComponent<Rigidbody>().AddForce(transform.TransformDirection(new Vector3(0, 0, 5000)));
+	        firedRocket = (GameObject)Instantiate(rlRocket, rlRocket.transform.position, rlRocket.transform.rotation);
+	        firedRocket.GetComponent<Rigidbody>().AddForce(transform.TransformDirection(new Vector3(0, 0, 5000)));
 	        // rlGunBurst is reset to 1 by each reload, so every rocket is followed by the reload
 	        // below.
 	        if (rlGunBurst > 0)
@@ -551,7 +551,7 @@ public class PlayerRotation : MonoBehaviour
 	    // The rocket branches wait before they act, and another shot may fire meanwhile, so each
 	    // shot keeps its own hit and rocket.
 	    RaycastHit hit;
-	    GameObject prefebRL = this.prefebRL;
+	    GameObject firedRocket = this.firedRocket;
 	    Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
 	    if (!Physics.Raycast(ray, out hit))
 	    {
@@ -637,7 +637,7 @@ public class PlayerRotation : MonoBehaviour
 	            yield return new WaitForSeconds(0.5f);
 	            explosion = (GameObject)Instantiate(prefabExplosion, hit.point, transform.rotation);
 	            Destroy(explosion, 2);
-	            Destroy(prefebRL, 1);
+	            Destroy(firedRocket, 1);
 	            Destroy(hit.collider.gameObject);
 	        }
 	        else
@@ -647,7 +647,7 @@ public class PlayerRotation : MonoBehaviour
 	                yield return new WaitForSeconds(0.5f);
 	                explosion = (GameObject)Instantiate(prefabExplosion, hit.point, transform.rotation);
 	                Destroy(explosion, 2);
-	                Destroy(prefebRL, 1);
+	                Destroy(firedRocket, 1);
 	                // Whatever part was hit, the whole helicopter it belongs to is destroyed.
 	                GameObject heli = hit.collider.transform.root.gameObject;
 	                Destroy(heli);
@@ -661,7 +661,7 @@ public class PlayerRotation : MonoBehaviour
 	                    // hit point.
 	                    explosion = (GameObject)Instantiate(prefabExplosion, hit.point + new Vector3(0, 0, 10), transform.rotation);
 	                    Destroy(explosion, 2);
-	                    Destroy(prefebRL, 1);
+	                    Destroy(firedRocket, 1);
 	                }
 	                else
 	                {
@@ -670,7 +670,7 @@ public class PlayerRotation : MonoBehaviour
 	                        yield return new WaitForSeconds(0.5f);
 	                        explosion = (GameObject)Instantiate(prefabExplosion, hit.point, transform.rotation);
 	                        Destroy(explosion, 2);
-	                        Destroy(prefebRL, 1);
+	                        Destroy(firedRocket, 1);
 	                    }
 	                }
 	            }
